@@ -4,7 +4,6 @@
 #region Using declarations
 using System;
 using System.Collections.Generic;
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Media;
@@ -296,8 +295,8 @@ namespace NinjaTrader.NinjaScript
 		{
 			if (LicenceServer.Verify(vendor, product, custom))
 				return;
-			licenceRefusal = product + ": no licence from " + vendor + "'s licence server; ask for a trial at " + url + " or " + email;
-			Print(licenceRefusal);
+			licenceRefusal = "no licence from " + vendor + "'s licence server";
+			Print(product + ": " + licenceRefusal + "; ask for a trial at " + url + " or " + email);
 		}
 		#endregion
 
