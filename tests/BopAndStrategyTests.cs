@@ -25,12 +25,12 @@ namespace NinjaTrader.Custom.Tests
 			}
 		}
 
-		private class LateBopReader : Strategy
+		private class LateEmaReader : Strategy
 		{
 			protected override void OnBarUpdate()
 			{
 				if (CurrentBar >= 20)
-					BOP(14);
+					EMA(14);
 			}
 		}
 
@@ -86,15 +86,15 @@ namespace NinjaTrader.Custom.Tests
 		public void AnIndicatorCalledOnEveryBarIsBuiltOnceAndCatchesUpWhenFirstReadLate()
 		{
 			Bars bars = Host.Steps(Wander);
-			BOP chartBop = new BOP();
-			new Chart(bars).Run(chartBop);
-			LateBopReader strategy = new LateBopReader();
+			EMA chartEma = new EMA() { Period = 14 };
+			new Chart(bars).Run(chartEma);
+			LateEmaReader strategy = new LateEmaReader();
 
 			new Chart(bars).Run(strategy);
 
-			BOP bop = Assert.IsType<BOP>(Assert.Single(strategy.NinjaScripts[0].NinjaScripts));
+			EMA ema = Assert.IsType<EMA>(Assert.Single(strategy.NinjaScripts[0].NinjaScripts));
 			for (int barsAgo = 0; barsAgo < bars.Count; barsAgo++)
-				Assert.Equal(chartBop.Value[barsAgo], bop.Value[barsAgo]);
+				Assert.Equal(chartEma.Value[barsAgo], ema.Value[barsAgo]);
 		}
 	}
 }
