@@ -13,102 +13,63 @@ namespace NinjaTrader.NinjaScript.Indicators
 {
 	#region Windows: SMA, SUM, MIN, MAX
 	/// <summary>
-	/// Average of the last Period values.
+	/// One value of the last Period values of the input (fewer at the start), plotted under the
+	/// indicator's name.
 	/// </summary>
-	public class SMA : Indicator
+	public abstract class WindowIndicator : Indicator
 	{
 		protected override void OnStateChange()
 		{
 			if (State == State.SetDefaults)
 			{
-				Name = "SMA";
+				Name = GetType().Name;
 				Period = 14;
 				IsOverlay = true;
-				AddPlot(Brushes.Gold, "SMA");
+				AddPlot(Brushes.Gold, Name);
 			}
 		}
 
 		protected override void OnBarUpdate()
 		{
-			Value[0] = Window(Input, Period).Average();
+			Value[0] = Of(Window(Input, Period));
 		}
+
+		protected abstract double Of(double[] window);
 
 		[NinjaScriptProperty]
 		public int Period { get; set; }
+	}
+
+	/// <summary>
+	/// Average of the last Period values.
+	/// </summary>
+	public class SMA : WindowIndicator
+	{
+		protected override double Of(double[] window) { return window.Average(); }
 	}
 
 	/// <summary>
 	/// Sum of the last Period values.
 	/// </summary>
-	public class SUM : Indicator
+	public class SUM : WindowIndicator
 	{
-		protected override void OnStateChange()
-		{
-			if (State == State.SetDefaults)
-			{
-				Name = "SUM";
-				Period = 14;
-				AddPlot(Brushes.Gold, "SUM");
-			}
-		}
-
-		protected override void OnBarUpdate()
-		{
-			Value[0] = Window(Input, Period).Sum();
-		}
-
-		[NinjaScriptProperty]
-		public int Period { get; set; }
+		protected override double Of(double[] window) { return window.Sum(); }
 	}
 
 	/// <summary>
 	/// Lowest of the last Period values.
 	/// </summary>
-	public class MIN : Indicator
+	public class MIN : WindowIndicator
 	{
-		protected override void OnStateChange()
-		{
-			if (State == State.SetDefaults)
-			{
-				Name = "MIN";
-				Period = 14;
-				IsOverlay = true;
-				AddPlot(Brushes.Gold, "MIN");
-			}
-		}
-
-		protected override void OnBarUpdate()
-		{
-			Value[0] = Window(Input, Period).Min();
-		}
-
-		[NinjaScriptProperty]
-		public int Period { get; set; }
+		protected override double Of(double[] window) { return window.Min(); }
 	}
 
 	/// <summary>
 	/// Highest of the last Period values.
 	/// </summary>
-	public class MAX : Indicator
+	public class MAX : WindowIndicator
 	{
-		protected override void OnStateChange()
-		{
-			if (State == State.SetDefaults)
-			{
-				Name = "MAX";
-				Period = 14;
-				IsOverlay = true;
-				AddPlot(Brushes.Gold, "MAX");
-			}
-		}
-
-		protected override void OnBarUpdate()
-		{
-			Value[0] = Window(Input, Period).Max();
-		}
-
-		[NinjaScriptProperty]
-		public int Period { get; set; }
+		protected override double Of(double[] window) { return window.Max(); }
 	}
 	#endregion
 
