@@ -133,6 +133,7 @@ namespace NinjaTrader.NinjaScript
 
 		private ISeries<double> input;
 		private string licenceRefusal;
+		private bool behindLicence;
 		private string startRefusal;
 
 		protected NinjaScriptBase()
@@ -349,18 +350,15 @@ namespace NinjaTrader.NinjaScript
 
 		/// <summary>
 		/// Gives the script its bars and chart, then takes it through Configure to Historical. An
-		/// unlicensed script is refused, when the licence is asked: it stays in SetDefaults.
+		/// unlicensed script is refused, unless the tests start it behind the licence check: it
+		/// stays in SetDefaults.
 		/// </summary>
 		internal bool Start(Bars bars, NinjaTrader.Gui.Chart.Chart chart, bool askLicence)
 		{
 			Attach(bars, chart);
-			if (askLicence && licenceRefusal != null)
-			{
-				startRefusal = Name + " was not started: " + licenceRefusal;
-				return false;
-			}
+			behindLicence = !askLicence;
 			Advance(State.Historical);
-			return true;
+			return startRefusal == null;
 		}
 
 		/// <summary>
@@ -387,6 +385,8 @@ namespace NinjaTrader.NinjaScript
 		/// </summary>
 		internal void Advance(State state)
 		{
+			if (licenceRefusal != null && !behindLicence)
+				startRefusal = Name + " was not started: " + licenceRefusal;
 			while (startRefusal == null && State < state)
 			{
 				State++;

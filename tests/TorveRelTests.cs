@@ -8,6 +8,7 @@ using NinjaTrader.Gui.Chart;
 using NinjaTrader.NinjaScript;
 using NinjaTrader.NinjaScript.DrawingTools;
 using NinjaTrader.NinjaScript.Indicators;
+using NinjaTrader.NinjaScript.Strategies;
 using Xunit;
 #endregion
 
@@ -221,6 +222,14 @@ namespace NinjaTrader.Custom.Tests
 				Assert.Equal((State.SetDefaults, -1), (script.State, script.CurrentBar));
 				Assert.DoesNotContain("PlaySound", output);
 			}
+
+			// Hosted by hand on a strategy, it is handed the strategy's states and refused the same way.
+			Strategy strategy = new Strategy();
+			TorveRelMACD macd = null;
+			Host.Capture(() => strategy.NinjaScripts.Add(macd = new TorveRelMACD() { Parent = strategy }));
+			new Chart(Host.Steps(1, -1, 1)).Run(strategy);
+			Assert.Equal(State.SetDefaults, macd.State);
+			Assert.Throws<InvalidOperationException>(() => macd.Macdd[0]);
 		}
 
 		[Fact]
