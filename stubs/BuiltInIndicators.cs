@@ -326,16 +326,26 @@ namespace NinjaTrader.NinjaScript.Indicators
 			Value[0] = WilderAverage(Value, TrueRange(), CurrentBar + 1, Period);
 		}
 
+		/// <summary>
+		/// High - Low, widened to the previous close.
+		/// </summary>
+		private double TrueRange()
+		{
+			if (CurrentBar == 0)
+				return High[0] - Low[0];
+			return Math.Max(High[0] - Low[0], Math.Max(Math.Abs(High[0] - Close[1]), Math.Abs(Low[0] - Close[1])));
+		}
+
 		[NinjaScriptProperty]
 		public int Period { get; set; }
 	}
 
 	/// <summary>
-	/// Wilder's ADX, 0 to 100, from High, Low and Close.
+	/// Wilder's ADX, 0 to 100, from High, Low and Close; its smoothed true range is ATR(Period).
 	/// </summary>
 	public class ADX : Indicator
 	{
-		private Series<double> trueRange;
+		private ATR averageTrueRange;
 		private Series<double> plusMove;
 		private Series<double> minusMove;
 
@@ -349,7 +359,7 @@ namespace NinjaTrader.NinjaScript.Indicators
 			}
 			else if (State == State.Configure)
 			{
-				trueRange = new Series<double>(this);
+				averageTrueRange = ATR(Input, Period);
 				plusMove = new Series<double>(this);
 				minusMove = new Series<double>(this);
 			}
@@ -360,11 +370,11 @@ namespace NinjaTrader.NinjaScript.Indicators
 			double up = CurrentBar == 0 ? 0 : High[0] - High[1];
 			double down = CurrentBar == 0 ? 0 : Low[1] - Low[0];
 			int count = CurrentBar + 1;
-			trueRange[0] = WilderAverage(trueRange, TrueRange(), count, Period);
 			plusMove[0] = WilderAverage(plusMove, up > down && up > 0 ? up : 0, count, Period);
 			minusMove[0] = WilderAverage(minusMove, down > up && down > 0 ? down : 0, count, Period);
-			double plus = trueRange[0] == 0 ? 0 : 100 * plusMove[0] / trueRange[0];
-			double minus = trueRange[0] == 0 ? 0 : 100 * minusMove[0] / trueRange[0];
+			double range = averageTrueRange[0];
+			double plus = range == 0 ? 0 : 100 * plusMove[0] / range;
+			double minus = range == 0 ? 0 : 100 * minusMove[0] / range;
 			double directional = plus + minus == 0 ? 0 : 100 * Math.Abs(plus - minus) / (plus + minus);
 			Value[0] = WilderAverage(Value, directional, count, Period);
 		}

@@ -48,16 +48,6 @@ namespace NinjaTrader.NinjaScript.Indicators
 			return count == 1 ? value : average[1] + (value - average[1]) / Math.Min(count, period);
 		}
 
-		/// <summary>
-		/// High - Low, widened to the previous close.
-		/// </summary>
-		internal double TrueRange()
-		{
-			if (CurrentBar == 0)
-				return High[0] - Low[0];
-			return Math.Max(High[0] - Low[0], Math.Max(Math.Abs(High[0] - Close[1]), Math.Abs(Low[0] - Close[1])));
-		}
-
 		#region Built-in indicator factories
 		public ADX ADX(int period) { return ADX(Input, period); }
 		public ADX ADX(ISeries<double> input, int period)
