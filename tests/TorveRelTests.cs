@@ -52,7 +52,7 @@ namespace NinjaTrader.Custom.Tests
 
 			DoubleStochastics stochastics = ds.DoubleStochastics(ds.Input, ds.DSTLen);
 			double a1 = Math.Exp(-Math.Sqrt(2) * Math.PI / ds.PriceactionFilter);
-			double c2 = 2 * a1 * Math.Cos(Math.Sqrt(2) * 180 / ds.PriceactionFilter);
+			double c2 = 2 * a1 * Math.Cos(Math.Sqrt(2) * Math.PI / ds.PriceactionFilter);
 			double c3 = -a1 * a1;
 			double c1 = 1 - c2 - c3;
 			double previous = 0;
@@ -167,6 +167,7 @@ namespace NinjaTrader.Custom.Tests
 				Assert.Equal(macdd[bar], macd.Macdd[barsAgo], 10);
 				Assert.Equal(avg[bar], macd.Avg[barsAgo], 10);
 				Assert.Equal(macdd[bar] - avg[bar], macd.Diff[barsAgo], 10);
+				Assert.Equal(0, macd.Zeroline[barsAgo]);
 			}
 
 			int crossUp = Enumerable.Range(2, closes.Length - 2).Last(bar => macdd[bar - 1] <= avg[bar - 1] && macdd[bar] > avg[bar]);

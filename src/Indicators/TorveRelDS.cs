@@ -81,10 +81,10 @@ namespace NinjaTrader.NinjaScript.Indicators
                 Lines[0].Width = 3;
                 Lines[1].Width = 3;
             }
-            // The transition to Realtime happens once, after historical bars are processed, so
-            // this sound marks the switch to live data.
-            if (State == State.Realtime) Globals.PlaySound(@"C:\TorveRel\welcome.wav");
-            if (State == State.Terminated) Globals.PlaySound(@"C:\TorveRel\realtimetrading.wav");
+            // Historical is entered once when loading starts; the transition to Realtime happens
+            // once, after historical bars are processed, so its sound marks the switch to live data.
+            if (State == State.Historical) Globals.PlaySound(@"C:\TorveRel\welcome.wav");
+            if (State == State.Realtime) Globals.PlaySound(@"C:\TorveRel\realtimetrading.wav");
         }
 
         protected override void OnBarUpdate()
@@ -107,7 +107,7 @@ namespace NinjaTrader.NinjaScript.Indicators
                 // passes through unchanged. With PriceactionFilter 7, a1 = exp(-1.4142 * 3.1416 /
                 // 7) ≈ 0.530 and c3 ≈ -0.281.
                 double a1 = Math.Exp(-Math.Sqrt(2) * Math.PI / PriceactionFilter);
-                double b1 = 2 * a1 * Math.Cos(Math.Sqrt(2) * 180 / PriceactionFilter);
+                double b1 = 2 * a1 * Math.Cos(Math.Sqrt(2) * Math.PI / PriceactionFilter);
                 double c2 = b1;
                 double c3 = -a1 * a1;
                 double c1 = 1 - c2 - c3;

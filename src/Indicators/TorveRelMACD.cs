@@ -27,6 +27,10 @@ namespace NinjaTrader.NinjaScript.Indicators
 		private Series<double> fastEma;
 		private Series<double> slowEma;
 		/// <summary>
+		/// Never written, so each bar reads 0, the zero line's value.
+		/// </summary>
+		private Series<double> zeroline;
+		/// <summary>
 		/// Each pair is an EMA weight k = 2/(1+n) and its complement 1-k. With Fast=12, k = 2/13 ≈
 		/// 0.1538 and 1-k ≈ 0.8462.
 		/// </summary>
@@ -83,6 +87,7 @@ namespace NinjaTrader.NinjaScript.Indicators
 				
 				fastEma						 = new Series<double>(this);
 				slowEma						 = new Series<double>(this);
+				zeroline					 = new Series<double>(this);
 				
 				bearIndication					= new Series<bool>(this);
 				bullIndication					= new Series<bool>(this);
@@ -262,7 +267,7 @@ namespace NinjaTrader.NinjaScript.Indicators
 		[Browsable(false)]
 		public Series<double> Zeroline
 		{
-			get { return Values[3]; }
+			get { return zeroline; }
 		}
 
 		#endregion
