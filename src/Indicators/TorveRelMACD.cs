@@ -34,12 +34,12 @@ namespace NinjaTrader.NinjaScript.Indicators
 		/// Each pair is an EMA weight k = 2/(1+n) and its complement 1-k. With Fast=12, k = 2/13 ≈
 		/// 0.1538 and 1-k ≈ 0.8462.
 		/// </summary>
-		private double        constant1;
-		private double        constant2;
-		private double        constant3;
-		private double        constant4;
-		private double        constant5;
-		private double        constant6;
+		private double        fastWeight;
+		private double        fastComplement;
+		private double        slowWeight;
+		private double        slowComplement;
+		private double        smoothWeight;
+		private double        smoothComplement;
 		private Series<bool>  bearIndication;
 		private Series<bool>  bullIndication;
 		/// <summary>
@@ -78,12 +78,12 @@ namespace NinjaTrader.NinjaScript.Indicators
 			}
 			else if (State == State.Configure)
 			{
-				constant1						 = (double)2 / (1 + Fast);
-				constant2						 = 1 - ((double)2 / (1 + Fast));
-				constant3						 = (double)2 / (1 + Slow);
-				constant4						 = 1 - ((double)2 / (1 + Slow));
-				constant5						 = (double)2 / (1 + Smooth);
-				constant6						 = 1 - ((double)2 / (1 + Smooth));
+				fastWeight						 = (double)2 / (1 + Fast);
+				fastComplement					 = 1 - ((double)2 / (1 + Fast));
+				slowWeight						 = (double)2 / (1 + Slow);
+				slowComplement					 = 1 - ((double)2 / (1 + Slow));
+				smoothWeight					 = (double)2 / (1 + Smooth);
+				smoothComplement				 = 1 - ((double)2 / (1 + Smooth));
 				
 				fastEma						 = new Series<double>(this);
 				slowEma						 = new Series<double>(this);
@@ -124,12 +124,12 @@ namespace NinjaTrader.NinjaScript.Indicators
 
 			// EMA step: new = k*price + (1-k)*previous. With k=0.1538, price 110 and previous 100,
 			// this gives 101.54.
-			double    fast			= (constant1 * input) + (constant2 * fastEma[1]);
-			double    slow			= (constant3 * input) + (constant4 * slowEma[1]);
+			double    fast			= (fastWeight * input) + (fastComplement * fastEma[1]);
+			double    slow			= (slowWeight * input) + (slowComplement * slowEma[1]);
 			double    diff			= fast - slow;
 			// The signal line smooths the difference, so it needs Avg[1], which bar 0 seeds with
 			// zero.
-			double    avg			= (constant5 * diff) + (constant6 * Avg[1]);
+			double    avg			= (smoothWeight * diff) + (smoothComplement * Avg[1]);
 
 			fastEma[0]			 = fast;
 			slowEma[0]			 = slow;
