@@ -51,8 +51,9 @@ namespace NinjaTrader.NinjaScript
 	}
 
 	/// <summary>
-	/// A value per bar of its script. [barsAgo] reads and writes slot CurrentBar - barsAgo, after
-	/// bringing the script up to the bar being processed; an unset slot reads default(T).
+	/// A value per bar of its script. [barsAgo] reads and writes slot barsAgo before the bar being
+	/// processed, after bringing the script up to it, so an indicator that catches up reads the bar
+	/// it is on; an unset slot reads default(T).
 	/// </summary>
 	public class Series<T> : ISeries<T>
 	{
@@ -83,9 +84,10 @@ namespace NinjaTrader.NinjaScript
 		private int Slot(int barsAgo)
 		{
 			owner.Update();
-			int slot = owner.CurrentBar - barsAgo;
+			int bar = NinjaScriptBase.BarBeingProcessed(owner);
+			int slot = bar - barsAgo;
 			if (slot < 0)
-				throw new ArgumentOutOfRangeException(nameof(barsAgo), barsAgo, owner.Name + ": " + barsAgo + " bars ago is before the first bar (bar " + owner.CurrentBar + ")");
+				throw new ArgumentOutOfRangeException(nameof(barsAgo), barsAgo, owner.Name + ": " + barsAgo + " bars ago is before the first bar (bar " + bar + ")");
 			return slot;
 		}
 	}

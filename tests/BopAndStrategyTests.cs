@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using NinjaTrader.Data;
 using NinjaTrader.Gui.Chart;
+using NinjaTrader.NinjaScript;
 using NinjaTrader.NinjaScript.Indicators;
 using NinjaTrader.NinjaScript.Strategies;
 using Xunit;
@@ -27,10 +28,22 @@ namespace NinjaTrader.Custom.Tests
 
 		private class LateEmaReader : Strategy
 		{
+			public Series<double> Closes;
+
+			protected override void OnStateChange()
+			{
+				if (State == State.Configure)
+					Closes = new Series<double>(this);
+			}
+
 			protected override void OnBarUpdate()
 			{
+				Closes[0] = Close[0];
 				if (CurrentBar >= 20)
+				{
 					EMA(14);
+					EMA(Closes, 14);
+				}
 			}
 		}
 
@@ -92,9 +105,12 @@ namespace NinjaTrader.Custom.Tests
 
 			new Chart(bars).Run(strategy);
 
-			EMA ema = Assert.IsType<EMA>(Assert.Single(strategy.NinjaScripts[0].NinjaScripts));
-			for (int barsAgo = 0; barsAgo < bars.Count; barsAgo++)
-				Assert.Equal(chartEma.Value[barsAgo], ema.Value[barsAgo]);
+			// One EMA an input; the one on the strategy's own series reads it for the bar it catches up on.
+			EMA[] emas = strategy.NinjaScripts[0].NinjaScripts.Cast<EMA>().ToArray();
+			Assert.Equal(new ISeries<double>[] { strategy.Input, strategy.Closes }, emas.Select(ema => ema.Input));
+			foreach (EMA ema in emas)
+				for (int barsAgo = 0; barsAgo < bars.Count; barsAgo++)
+					Assert.Equal(chartEma.Value[barsAgo], ema.Value[barsAgo]);
 		}
 	}
 }
