@@ -107,6 +107,7 @@ namespace NinjaTrader.NinjaScript.Indicators
 	{
 		private Series<double> averageGain;
 		private Series<double> averageLoss;
+		private EMA average;
 
 		protected override void OnStateChange()
 		{
@@ -122,6 +123,7 @@ namespace NinjaTrader.NinjaScript.Indicators
 			{
 				averageGain = new Series<double>(this);
 				averageLoss = new Series<double>(this);
+				average = EMA(Value, Smooth);
 			}
 		}
 
@@ -139,8 +141,7 @@ namespace NinjaTrader.NinjaScript.Indicators
 			double moves = averageGain[0] + averageLoss[0];
 			// 100 - 100 / (1 + gain / loss), written so that a bar with no loss gives 100.
 			Value[0] = moves == 0 ? 50 : 100 * averageGain[0] / moves;
-			double k = 2.0 / (1 + Smooth);
-			Avg[0] = k * Value[0] + (1 - k) * Avg[1];
+			Avg[0] = average[0];
 		}
 
 		public Series<double> Avg { get { return Values[1]; } }
@@ -417,8 +418,9 @@ namespace NinjaTrader.NinjaScript.Indicators
 	public class DoubleStochastics : Indicator
 	{
 		private Series<double> stochastic;
-		private Series<double> smoothed;
+		private EMA smoothed;
 		private Series<double> doubleStochastic;
+		private EMA smoothedDouble;
 
 		protected override void OnStateChange()
 		{
@@ -431,18 +433,18 @@ namespace NinjaTrader.NinjaScript.Indicators
 			else if (State == State.Configure)
 			{
 				stochastic = new Series<double>(this);
-				smoothed = new Series<double>(this);
+				smoothed = EMA(stochastic, 3);
 				doubleStochastic = new Series<double>(this);
+				smoothedDouble = EMA(doubleStochastic, 3);
 			}
 		}
 
 		protected override void OnBarUpdate()
 		{
 			stochastic[0] = Stochastic(stochastic, Input[0], Window(High, Period).Max(), Window(Low, Period).Min());
-			smoothed[0] = Ema3(smoothed, stochastic[0]);
 			double[] window = Window(smoothed, Period);
 			doubleStochastic[0] = Stochastic(doubleStochastic, smoothed[0], window.Max(), window.Min());
-			Value[0] = Ema3(Value, doubleStochastic[0]);
+			Value[0] = smoothedDouble[0];
 		}
 
 		private double Stochastic(Series<double> series, double value, double highest, double lowest)
@@ -450,11 +452,6 @@ namespace NinjaTrader.NinjaScript.Indicators
 			if (highest > lowest)
 				return 100 * (value - lowest) / (highest - lowest);
 			return CurrentBar == 0 ? 50 : series[1];
-		}
-
-		private double Ema3(Series<double> series, double value)
-		{
-			return CurrentBar == 0 ? value : 0.5 * value + 0.5 * series[1];
 		}
 
 		[NinjaScriptProperty]
